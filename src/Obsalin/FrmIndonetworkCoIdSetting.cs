@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 using Sunny.UI;
 
 namespace Obsalin
@@ -45,6 +47,59 @@ namespace Obsalin
         private Sunny.UI.UILabel LblPhoneFormat;
         private Sunny.UI.UILabel LblFilterPhoneInitial;
         private Sunny.UI.UIComboBox PhoneFormat;
+
+        private void InitializeComponent()
+        {
+            Tab1 = new UITabControl { Name = "Tab1", Location = new Point(10, 10), Size = new Size(580, 380) };
+            TabOptions = new TabPage { Name = "TabOptions" };
+            TabFilters = new TabPage { Name = "TabFilters" };
+            LblLogin = new UILabel { Name = "LblLogin", Location = new Point(10, 10), Size = new Size(300, 23) };
+            LblUsername = new UILabel { Name = "LblUsername", Location = new Point(20, 40), Size = new Size(130, 23) };
+            Username = new UITextBox { Name = "Username", Location = new Point(160, 40), Size = new Size(200, 23) };
+            LblPassword = new UILabel { Name = "LblPassword", Location = new Point(20, 70), Size = new Size(130, 23) };
+            Password = new UITextBox { Name = "Password", Location = new Point(160, 70), Size = new Size(200, 23), PasswordChar = '*' };
+            LblOptions = new UILabel { Name = "LblOptions", Location = new Point(10, 105), Size = new Size(300, 23) };
+            IsSaveOnlyHasPhone = new UICheckBox { Name = "IsSaveOnlyHasPhone", Location = new Point(20, 135), Size = new Size(400, 23) };
+            LblInterval = new UILabel { Name = "LblInterval", Location = new Point(10, 170), Size = new Size(300, 23) };
+            LblIntervalList = new UILabel { Name = "LblIntervalList", Location = new Point(20, 200), Size = new Size(130, 23) };
+            IntervalListMin = new UITextBox { Name = "IntervalListMin", Location = new Point(160, 200), Size = new Size(50, 23) };
+            uiLabel11 = new UILabel { Name = "uiLabel11", Location = new Point(215, 200), Size = new Size(20, 23), Text = "-" };
+            IntervalListMax = new UITextBox { Name = "IntervalListMax", Location = new Point(240, 200), Size = new Size(50, 23) };
+            LblSecond1 = new UILabel { Name = "LblSecond1", Location = new Point(300, 200), Size = new Size(100, 23) };
+            LblIntervalNextPage = new UILabel { Name = "LblIntervalNextPage", Location = new Point(20, 230), Size = new Size(130, 23) };
+            IntervalNextPageMin = new UITextBox { Name = "IntervalNextPageMin", Location = new Point(160, 230), Size = new Size(50, 23) };
+            uiLabel7 = new UILabel { Name = "uiLabel7", Location = new Point(215, 230), Size = new Size(20, 23), Text = "-" };
+            IntervalNextPageMax = new UITextBox { Name = "IntervalNextPageMax", Location = new Point(240, 230), Size = new Size(50, 23) };
+            LblSecond2 = new UILabel { Name = "LblSecond2", Location = new Point(300, 230), Size = new Size(100, 23) };
+            LblIntervalDetail = new UILabel { Name = "LblIntervalDetail", Location = new Point(20, 260), Size = new Size(130, 23) };
+            IntervalDetailMin = new UITextBox { Name = "IntervalDetailMin", Location = new Point(160, 260), Size = new Size(50, 23) };
+            uiLabel1 = new UILabel { Name = "uiLabel1", Location = new Point(215, 260), Size = new Size(20, 23), Text = "-" };
+            IntervalDetailMax = new UITextBox { Name = "IntervalDetailMax", Location = new Point(240, 260), Size = new Size(50, 23) };
+            LblSecond3 = new UILabel { Name = "LblSecond3", Location = new Point(300, 260), Size = new Size(100, 23) };
+            BtnReset = new UISymbolButton { Name = "BtnReset", Location = new Point(400, 300), Size = new Size(150, 30) };
+            LblPhoneFormat = new UILabel { Name = "LblPhoneFormat", Location = new Point(10, 15), Size = new Size(140, 23), Text = "Phone format" };
+            PhoneFormat = new UIComboBox { Name = "PhoneFormat", Location = new Point(160, 15), Size = new Size(250, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            PhoneFormat.Items.AddRange(new object[] { "(+62) 812-3456-7890", "(62) 812-3456-7890", "(0) 812-3456-7890" });
+            LblFilterPhoneInitial = new UILabel { Name = "LblFilterPhoneInitial", Location = new Point(10, 50), Size = new Size(140, 23), Text = "Phone initials" };
+            FilterPhoneInitial = new UITextBox { Name = "FilterPhoneInitial", Location = new Point(160, 50), Size = new Size(250, 23) };
+            FilterPhoneInitialInfo = new UILabel { Name = "FilterPhoneInitialInfo", Location = new Point(160, 80), Size = new Size(400, 23) };
+            LblFilterUrls = new UILabel { Name = "LblFilterUrls", Location = new Point(10, 115), Size = new Size(540, 23) };
+            FilterUrls = new UITextBox { Name = "FilterUrls", Location = new Point(10, 145), Size = new Size(550, 150), Multiline = true };
+            TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password, LblOptions, IsSaveOnlyHasPhone, LblInterval,
+                LblIntervalList, IntervalListMin, uiLabel11, IntervalListMax, LblSecond1, LblIntervalNextPage, IntervalNextPageMin, uiLabel7, IntervalNextPageMax, LblSecond2,
+                LblIntervalDetail, IntervalDetailMin, uiLabel1, IntervalDetailMax, LblSecond3, BtnReset });
+            TabFilters.Controls.AddRange(new Control[] { LblPhoneFormat, PhoneFormat, LblFilterPhoneInitial, FilterPhoneInitial, FilterPhoneInitialInfo, LblFilterUrls, FilterUrls });
+            Tab1.Controls.AddRange(new Control[] { TabOptions, TabFilters });
+            Controls.Add(Tab1);
+            Name = "FrmIndonetworkCoIdSetting";
+            ClientSize = new Size(600, 440);
+            Load += FrmIndonetworkCoIdSetting_Load;
+            PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
+            FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
+            IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;
+            BtnReset.Click += BtnReset_Click;
+            btnOK.Click += btnOK_Click;
+        }
 
         public FrmIndonetworkCoIdSetting(AppSession session)
         {

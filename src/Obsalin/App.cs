@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Obsalin;
+
+public static class App
+{
+    public static List<Form> TranslateForms { get; } = new List<Form>();
+
+    public static void Debug(string message, string source)
+    {
+        Console.WriteLine("{0:yyyy-MM-dd HH:mm:ss} {1}: {2}", DateTime.Now, source, message);
+    }
+}
