@@ -73,7 +73,7 @@ public class ObsalinTests
         Assert.Equal(new[] { "user", "a.com,b.com", "(62) 812-3456-7890", "8;21" }, new[] { cfg.Username, cfg.FilterUrls, cfg.PhoneFormat, cfg.FilterPhoneInitial });
         Assert.Equal(new[] { 2, 10, 1, 3, 3, 5 }, new[] { cfg.IntervalListMin, cfg.IntervalListMax, cfg.IntervalNextPageMin, cfg.IntervalNextPageMax, cfg.IntervalDetailMin, cfg.IntervalDetailMax });
         Assert.NotEqual("secret", cfg.Password);
-        Assert.True(session.LastUpdate > before);
+        Assert.True(session.LastUpdate > before && session.LastUpdate.Kind == DateTimeKind.Utc);
         Run(session, "btnCancel", form => Assert.Equal("secret", Find(form, "Password").Text));
     }
 
