@@ -78,14 +78,19 @@ public class ObsalinTests
     }
 
     [Fact]
-    public void Ok_WithAFieldThatIsNotANumber_ReportsError3AndCloses()
+    public void Ok_WithAFieldThatIsNotANumber_ReportsError3AndDoesNotAnswerOk()
     {
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
         try
         {
-            Assert.Equal(DialogResult.OK, Run(NewSession(), "btnOK", form => Find(form, "IntervalDetailMax").Text = "x"));
+            Run(NewSession(), "btnCancel", form =>
+            {
+                Find(form, "IntervalDetailMax").Text = "x";
+                ((Button)Find(form, "btnOK")).PerformClick();
+                Assert.Equal(DialogResult.None, form.DialogResult);
+            });
         }
         finally { Console.SetOut(console); }
         Assert.Contains("Error 3 FrmOptions/SaveOptions: ", output.ToString());

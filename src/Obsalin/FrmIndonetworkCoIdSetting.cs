@@ -172,6 +172,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 App.Debug(String.Format("Error {0} FrmOptions/SaveOptions: {1}", no, ex.Message), "FrmOptions/SaveOptions");
+                DialogResult = DialogResult.None;
             }
         }
 
