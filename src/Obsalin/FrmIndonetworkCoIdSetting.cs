@@ -228,7 +228,7 @@ namespace Obsalin
 
         public void SetFilterPhoneInitial()
         {
-            string texto = "";
+            string info = "";
 
             try
             {
@@ -236,7 +236,7 @@ namespace Obsalin
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    string contenido = PhoneFormat.Text.GetBetween("(", ")");
+                    string prefix = PhoneFormat.Text.GetBetween("(", ")");
 
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
@@ -244,9 +244,9 @@ namespace Obsalin
                         List<string> result = new List<string>();
                         foreach (string initial in initialsList)
                         {
-                            result.Add(contenido + initial + "=)");
+                            result.Add(prefix + initial + "=)");
                         }
-                        texto = string.Join(" v ", result);
+                        info = string.Join(" v ", result);
                     }
                 }
             }
@@ -254,7 +254,7 @@ namespace Obsalin
             {
                 App.Debug("Error SetFilterPhoneInitial : " + ex.Message, "FrmNetworkCoId/SetFilterPhoneInitial");
             }
-            FilterPhoneInitialInfo.Text = texto + " " + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = info + " " + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
